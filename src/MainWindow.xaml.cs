@@ -80,8 +80,8 @@ namespace HierarchicalCheckBoxAll
             else
             {
                 // At the root level every record in the current record manager points back to this
-                // header box.
-                foreach (Infragistics.Windows.DataPresenter.DataRecord item in presenter.Record.RecordManager.Current)
+                // header box. When the root is grouped these are group records.
+                foreach (Infragistics.Windows.DataPresenter.Record item in presenter.Record.RecordManager.Current)
                 {
                     item.Tag = sender;
                 }
@@ -197,8 +197,8 @@ namespace HierarchicalCheckBoxAll
         {
             bool returnValue = true;
 
-            // Rows under an expandable field are compared only with their siblings. All other rows
-            // are compared with the top-level records of the grid.
+            // Rows under an expandable field or a group are compared only with their siblings. All
+            // other rows are compared with the top-level records of the grid.
             if (r.ParentRecord != null && r.ParentRecord is Infragistics.Windows.DataPresenter.ExpandableFieldRecord)
             {
                 foreach (var item in ((r.ParentRecord) as Infragistics.Windows.DataPresenter.ExpandableFieldRecord).ChildRecords)
@@ -217,7 +217,7 @@ namespace HierarchicalCheckBoxAll
             }
             else
             {
-                foreach (var item in r.DataPresenter.Records)
+                foreach (var item in r.ParentRecord is Infragistics.Windows.DataPresenter.GroupByRecord ? (r.ParentRecord as Infragistics.Windows.DataPresenter.GroupByRecord).ChildRecords : r.DataPresenter.Records)
                 {
                     if (getAllSeleted)
                     {
