@@ -190,10 +190,10 @@ namespace HierarchicalCheckBoxAll
         }
 
         /// <summary>
-        /// With getAllSeleted true this returns whether every sibling is selected; with false,
+        /// With getAllSelected true this returns whether every sibling is selected; with false,
         /// whether none is. An empty set of siblings returns true.
         /// </summary>
-        public bool AreAllRecordsSelectedOrDeselected(Infragistics.Windows.DataPresenter.DataRecord r, bool getAllSeleted)
+        public bool AreAllRecordsSelectedOrDeselected(Infragistics.Windows.DataPresenter.DataRecord r, bool getAllSelected)
         {
             bool returnValue = true;
 
@@ -203,7 +203,7 @@ namespace HierarchicalCheckBoxAll
             {
                 foreach (var item in ((r.ParentRecord) as Infragistics.Windows.DataPresenter.ExpandableFieldRecord).ChildRecords)
                 {
-                    if (getAllSeleted)
+                    if (getAllSelected)
                     {
                         // Once returnValue is false it stays false; the loop goes on but cannot
                         // change the result.
@@ -219,7 +219,7 @@ namespace HierarchicalCheckBoxAll
             {
                 foreach (var item in r.ParentRecord is Infragistics.Windows.DataPresenter.GroupByRecord ? (r.ParentRecord as Infragistics.Windows.DataPresenter.GroupByRecord).ChildRecords : r.DataPresenter.Records)
                 {
-                    if (getAllSeleted)
+                    if (getAllSelected)
                     {
                         returnValue = returnValue && item.IsSelected;
                     }
