@@ -201,7 +201,7 @@ namespace HierarchicalCheckBoxAll
             // other rows are compared with the top-level records of the grid.
             if (r.ParentRecord != null && r.ParentRecord is Infragistics.Windows.DataPresenter.ExpandableFieldRecord)
             {
-                foreach (var item in ((r.ParentRecord) as Infragistics.Windows.DataPresenter.ExpandableFieldRecord).ChildRecords)
+                foreach (var item in (r.ParentRecord as Infragistics.Windows.DataPresenter.ExpandableFieldRecord).ChildRecords)
                 {
                     if (getAllSelected)
                     {
